@@ -52,11 +52,14 @@ public class LeanTween : MonoBehaviour {
 				tween.from = transform.position;
 				if (tween.flat) tween.to.z = tween.from.z;
 			}
-			float done = Math.Min(1, (tween.passed - tween.delay) / tween.time);
-			float eased = 1 - (float)Math.Cos(done * Math.PI / 2);
-			transform.position = done < 1 ? new Vector3(tween.from.x + (tween.to.x - tween.from.x) * eased,
-				tween.from.y + (tween.to.y - tween.from.y) * eased, tween.from.z + (tween.to.z - tween.from.z) * eased) : tween.to;
-			if (done < 1) continue;
+			float done = (tween.passed - tween.delay) / tween.time;
+			if (done < 1) {
+				float eased = 1 - (float)Math.Cos(done * Math.PI / 2);
+				transform.position = new Vector3(tween.from.x + (tween.to.x - tween.from.x) * eased,
+					tween.from.y + (tween.to.y - tween.from.y) * eased, tween.from.z + (tween.to.z - tween.from.z) * eased);
+				continue;
+			}
+			transform.position = tween.to;
 			tweens.Remove(tween);
 			tween.onComplete?.Invoke();
 		}
