@@ -74,7 +74,7 @@ public class GoogleMobilesAd_Piano : MonoBehaviour {
 		}
 	}
 	
-	private void Destrop()
+	private void OnDestroy()
 	{
 		interstitial.Destroy();
 		bannerView.Destroy();
