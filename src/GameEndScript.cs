@@ -79,19 +79,19 @@ public class GameEndScript : MonoBehaviour {
 		textUI3.fontSize = 300;
 		textUI3.color = Color.white;
 		
-		if(theStage.gameType == 1) {
+		if(theStage.gameType == GlobalScript.CLASSIC_MODE) {
 			textUI3.text = "Classic Mode";
 		}
-		else if(theStage.gameType == 2) {
+		else if(theStage.gameType == GlobalScript.ARCADE_MODE) {
 			textUI3.text = "Arcade Mode";
 		}
-		else if(theStage.gameType == 3) {
+		else if(theStage.gameType == GlobalScript.FREE_PLAY) {
 			textUI3.text = "Free Play";
 		}
-		else if(theStage.gameType == 4) {
+		else if(theStage.gameType == GlobalScript.ZEN_MODE) {
 			textUI3.text = "Zen Mode";
 		}
-		else if(theStage.gameType == 5) {
+		else if(theStage.gameType == GlobalScript.RELAY_MODE) {
 			textUI3.text = "Relay Mode";
 		}
 		
