@@ -33,8 +33,7 @@ public class GameEndScript : MonoBehaviour {
 			GlobalScript.Instance.setHighScore(theStage.score);
 		}
 			
-		textUI = GlobalScript.Instance.textUI;
-		textUI = (TextMesh)Instantiate (textUI);
+		textUI = (TextMesh)Instantiate (GlobalScript.Instance.textUI);
 		textUI.transform.parent = transform;
 		textUI.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 1);
 		
@@ -55,9 +54,9 @@ public class GameEndScript : MonoBehaviour {
 		}
 		
 		if(GlobalScript.Instance.getGameType() == GlobalScript.CLASSIC_MODE) {
-			textUI.text = (System.Math.Round(GlobalScript.Instance.getTimer(), 2)).ToString() + "''";
+			textUI.text = System.Math.Round(GlobalScript.Instance.getTimer(), 2).ToString() + "''";
 			//Time
-			textUI2.text = "Best " + (System.Math.Round(GlobalScript.Instance.getBestTime(), 2)).ToString() + "''";
+			textUI2.text = "Best " + System.Math.Round(GlobalScript.Instance.getBestTime(), 2).ToString() + "''";
 			if(theStage.isLostLevel) {
 				textUI.fontSize = 500;
 				textUI.text = "Level Failed";

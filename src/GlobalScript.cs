@@ -127,7 +127,7 @@ public class GlobalScript : MonoBehaviour {
 		// the end screen is up.
 		if (gameType != CLASSIC_MODE) {
 			GameEndScript gameEnd = FindObjectOfType<GameEndScript>();
-			Destroy ((gameEnd.transform.FindChild ("bgRed").gameObject));
+			Destroy (gameEnd.transform.FindChild ("bgRed").gameObject);
 		}
 	}
 	
@@ -152,9 +152,7 @@ public class GlobalScript : MonoBehaviour {
 			// With no record yet, the best starts at 60, so any finish under 60 is kept.
 			PlayerPrefs.SetFloat("BestTime", 60);
 		}
-		float highScore = PlayerPrefs.GetFloat("BestTime");
-		
-		return highScore;
+		return PlayerPrefs.GetFloat("BestTime");
 	}
 	public void setBestTime(float value) {
 		// Zero or negative times are ignored, so the 0 set for a failed round never becomes the
@@ -186,8 +184,7 @@ public class GlobalScript : MonoBehaviour {
 	}
 	
 	public void createTextMesh(string text, Vector3 pos, int fontsize = 250) {
-		TextMesh textMesh = textUI;
-		textMesh = (TextMesh)Instantiate(textMesh);
+		TextMesh textMesh = (TextMesh)Instantiate(textUI);
 		textMesh.transform.position = pos;
 		textMesh.fontSize = fontsize;
 		textMesh.text = text;
