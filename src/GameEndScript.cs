@@ -41,12 +41,12 @@ public class GameEndScript : MonoBehaviour {
 		textUI.fontSize = 800;
 		textUI.color = Color.white;
 		
-		TextMesh textUI2 = (TextMesh)Instantiate (textUI);
-		textUI2.transform.parent = transform;
-		textUI2.transform.position = new Vector3(transform.position.x, transform.position.y + 1, transform.position.z - 1);
+		TextMesh bestTextUI = (TextMesh)Instantiate (textUI);
+		bestTextUI.transform.parent = transform;
+		bestTextUI.transform.position = new Vector3(transform.position.x, transform.position.y + 1, transform.position.z - 1);
 		
-		textUI2.fontSize = 250;
-		textUI2.color = Color.white;
+		bestTextUI.fontSize = 250;
+		bestTextUI.color = Color.white;
 		
 		// A zero time is never stored as best, so a failed round leaves the best time unchanged.
 		if(theStage.isLostLevel) {
@@ -56,7 +56,7 @@ public class GameEndScript : MonoBehaviour {
 		if(GlobalScript.Instance.getGameType() == GlobalScript.CLASSIC_MODE) {
 			textUI.text = System.Math.Round(GlobalScript.Instance.getTimer(), 2).ToString() + "''";
 			//Time
-			textUI2.text = "Best " + System.Math.Round(GlobalScript.Instance.getBestTime(), 2).ToString() + "''";
+			bestTextUI.text = "Best " + System.Math.Round(GlobalScript.Instance.getBestTime(), 2).ToString() + "''";
 			if(theStage.isLostLevel) {
 				textUI.fontSize = 500;
 				textUI.text = "Level Failed";
@@ -65,33 +65,33 @@ public class GameEndScript : MonoBehaviour {
 		}
 		else {	//Score
 			textUI.text = currentScore.ToString();
-			textUI2.text = "Best " + GlobalScript.Instance.getHighScore();
+			bestTextUI.text = "Best " + GlobalScript.Instance.getHighScore();
 		}
 		
 		
 		// This is cloned after textUI's text is set, so a game type outside 1 to 5 keeps that
 		// copied text.
-		TextMesh textUI3 = (TextMesh)Instantiate (textUI);
-		textUI3.transform.parent = transform;
-		textUI3.transform.position = new Vector3(transform.position.x, transform.position.y + 3, transform.position.z - 1);
+		TextMesh modeTextUI = (TextMesh)Instantiate (textUI);
+		modeTextUI.transform.parent = transform;
+		modeTextUI.transform.position = new Vector3(transform.position.x, transform.position.y + 3, transform.position.z - 1);
 		
-		textUI3.fontSize = 300;
-		textUI3.color = Color.white;
+		modeTextUI.fontSize = 300;
+		modeTextUI.color = Color.white;
 		
 		if(theStage.gameType == GlobalScript.CLASSIC_MODE) {
-			textUI3.text = "Classic Mode";
+			modeTextUI.text = "Classic Mode";
 		}
 		else if(theStage.gameType == GlobalScript.ARCADE_MODE) {
-			textUI3.text = "Arcade Mode";
+			modeTextUI.text = "Arcade Mode";
 		}
 		else if(theStage.gameType == GlobalScript.FREE_PLAY) {
-			textUI3.text = "Free Play";
+			modeTextUI.text = "Free Play";
 		}
 		else if(theStage.gameType == GlobalScript.ZEN_MODE) {
-			textUI3.text = "Zen Mode";
+			modeTextUI.text = "Zen Mode";
 		}
 		else if(theStage.gameType == GlobalScript.RELAY_MODE) {
-			textUI3.text = "Relay Mode";
+			modeTextUI.text = "Relay Mode";
 		}
 		
 		theStage.stopGame ();
